@@ -19,6 +19,7 @@ public class NarratorScript : MonoBehaviour
     public Transform playerCharacter;
     public PlayerMovement playerCharacterScript;
     private int speed;
+    private bool playerSpeedIsDoubled = false;
     public SoundManagerScript soundManagerScript;
     public CanvasGroup flashbangCanvasGroup;
     public AudioClip flashbangAudio;
@@ -35,6 +36,8 @@ public class NarratorScript : MonoBehaviour
     //Parle au joueur en fonction de la salle dans laquelle il se trouve 
     void Talk()
     {
+        // A line queued by Invoke (rooms 2 and 5) is dropped once a new line starts.
+        CancelInvoke();
         if (roomIndiceForNarrator == 1)
         {
             StopAllCoroutines();
@@ -48,8 +51,6 @@ public class NarratorScript : MonoBehaviour
             narratorText.SetText("Il va falloir que tu traverses certaines de ces pièces afin de sortir d'ici.");
             fullText = narratorText.text;
             StartCoroutine(ShowText());
-            // Queued by name, and StopAllCoroutines does not cancel it, so it fires 5 s later even
-            // if the player has moved on to another room.
             Invoke("JeSuisLeNarrateurEtJaimeParler", 5f);
         }
         else if (roomIndiceForNarrator == 3)
@@ -83,9 +84,12 @@ public class NarratorScript : MonoBehaviour
         }
         else if (roomIndiceForNarrator == 7)
         {
-            // Runs on every entry, so entering room 7 twice without room 8 in between compounds: a
-            // moveSpeed of 5 becomes 10, then 20.
-            playerCharacterScript.DoubleSpeed();
+            // Doubled once, however often room 7 is entered or Talk runs again, until room 8 halves it.
+            if (!playerSpeedIsDoubled)
+            {
+                playerCharacterScript.DoubleSpeed();
+                playerSpeedIsDoubled = true;
+            }
             StopAllCoroutines();
             narratorText.SetText("Voici mon chat le matin.");
             fullText = narratorText.text;
@@ -93,7 +97,11 @@ public class NarratorScript : MonoBehaviour
         }
         else if (roomIndiceForNarrator == 8)
         {
-            playerCharacterScript.DivideSpeed();
+            if (playerSpeedIsDoubled)
+            {
+                playerCharacterScript.DivideSpeed();
+                playerSpeedIsDoubled = false;
+            }
             StopAllCoroutines();
             narratorText.SetText("Tu veux voir mon chat le soir ? ");
             fullText = narratorText.text;

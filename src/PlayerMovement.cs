@@ -38,7 +38,7 @@ public class PlayerMovement : MonoBehaviour
         float moveY = Input.GetAxisRaw("Vertical");
 
         // On mets a jour la direction de la derniere dérection pour l'animation
-        if (moveX == 0 && moveY == 0 && moveDirection.x != 0 || moveDirection.y != 0)
+        if (moveX == 0 && moveY == 0 && (moveDirection.x != 0 || moveDirection.y != 0))
         {
             if (canUpdateLastMoveDirection)
             {

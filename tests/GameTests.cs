@@ -100,9 +100,9 @@ public class GameTests
         Assert.Equal("C'est pas un peu long ?", Narration);
         Do("wait 1");
         Assert.Equal("Si c'est long.", Narration);
-        Do("enter Room7");
+        Do("enter Room7", "enter Room7", "enter Crate");
         Assert.Equal(10, Get<PlayerMovement>("Player").moveSpeed);
-        Do("enter Room8", "wait 2");
+        Do("enter Room8", "enter Room8", "wait 2");
         Assert.Equal(5, Get<PlayerMovement>("Player").moveSpeed);
         Do("enter Room7 Cat", "wait 0.1");
         Assert.Equal(5, Get<PlayerMovement>("Player").moveSpeed);

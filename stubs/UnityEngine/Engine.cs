@@ -71,6 +71,8 @@ namespace UnityEngine
     {
         public void Invoke(string methodName, float time) => Engine.invokes.Add((this, methodName, Engine.now + time));
 
+        public void CancelInvoke() => Engine.invokes.RemoveAll(i => i.owner == this);
+
         public void StartCoroutine(string methodName) => StartCoroutine((IEnumerator)Engine.Call(this, methodName));
 
         // Runs the routine at once up to its first yield.
